@@ -108,7 +108,7 @@ public class CatcherController : MonoBehaviour
             mousePos.z = -Camera.main.transform.position.z;
             Vector3 screenPos = Camera.main.ScreenToWorldPoint(mousePos);
             Vector3 position = transform.position;
-            position.y = screenPos.x;
+            position.y = screenPos.y;
             transform.position = position;
         }
     }

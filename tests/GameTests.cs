@@ -112,6 +112,25 @@ public class GameTests
     }
 
     [Fact]
+    public void PaddleTakesItsSideAndFollowsTheMouse()
+    {
+        game.Play("a");
+        game.Play("mouse -5 5");
+        Assert.Equal((-9f, 5f), Paddle());
+        game.Play("w");
+        game.Play("mouse 3 -2");
+        Assert.Equal((3f, 9f), Paddle());
+        Assert.Equal(90f, game.paddle.transform.rotation.eulerAngles.z);
+        game.Play("d");
+        Assert.Equal((9f, -2f), Paddle());
+        game.Play("s");
+        Assert.Equal((3f, -9f), Paddle());
+        CatcherController.width = 2.5f;
+        game.Play("wait 1");
+        Assert.Equal(2.5f, game.paddle.transform.localScale.y);
+    }
+
+    [Fact]
     public void EightMissesLose()
     {
         game.Play("mouse 100 0");
