@@ -37,9 +37,11 @@ public class Game
         paddle.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
     }
 
+    public GameObject[] Orbs() => Engine.objects.Where(o => o.tag == "Orb").ToArray();
+
     void Physics()
     {
-        foreach (var o in Engine.objects.Where(o => o.tag == "Orb").ToList())
+        foreach (var o in Orbs())
         {
             Vector3 p = o.transform.position - blob.transform.position;
             float d = (float)Math.Sqrt(p.x * p.x + p.y * p.y);
@@ -88,7 +90,7 @@ public class Game
         {
             Engine.Frame(Physics);
         }
-        string orbs = string.Join(" ", Engine.objects.Where(o => o.tag == "Orb").Select(o => At(o.transform.position)));
+        string orbs = string.Join(" ", Orbs().Select(o => At(o.transform.position)));
         return FormattableString.Invariant(
             $"t={Engine.time:0.00} score={score.GetComponent<Text>().text} width={CatcherController.width} paddle={At(paddle.transform.position)} blob={blob.transform.localScale.x:0.00} orbs=[{orbs}] controls={controlui.activeSelf} result={resultui.activeSelf} \"{resultui.GetComponent<Text>().text}\"");
     }

@@ -15,8 +15,6 @@ public class GameTests
         Input.mousePosition = new Vector3(0f, 0f);
     }
 
-    GameObject[] Orbs() => Engine.objects.Where(o => o.tag == "Orb").ToArray();
-
     (float, float) Paddle() => (game.paddle.transform.position.x, game.paddle.transform.position.y);
 
     (string, float, bool, bool, bool) State() => (game.score.GetComponent<Text>().text, CatcherController.width,
@@ -27,7 +25,7 @@ public class GameTests
     {
         game.Play("space");
         game.Play("wait 99");
-        GameObject orb = Orbs().Single();
+        GameObject orb = game.Orbs().Single();
         orb.transform.position = new Vector3(x, y);
         BlobController.spawnon = false;
         return orb;
@@ -47,21 +45,21 @@ public class GameTests
     public void OrbsSpawnOnlyWhileARoundRuns()
     {
         game.Play("wait 200");
-        Assert.Empty(Orbs());
+        Assert.Empty(game.Orbs());
         game = new Game();
         game.Play("mouse 100 0");
         game.Play("space");
         game.Play("wait 97");
-        Assert.Empty(Orbs());
+        Assert.Empty(game.Orbs());
         game.Play("wait 1");
-        Assert.Single(Orbs());
+        Assert.Single(game.Orbs());
         game.Play("wait 64");
-        Assert.Single(Orbs());
+        Assert.Single(game.Orbs());
         game.Play("wait 1");
-        Assert.Equal(2, Orbs().Length);
+        Assert.Equal(2, game.Orbs().Length);
         CatcherController.width = 0f;
         game.Play("wait 400");
-        Assert.Equal(2, Orbs().Length);
+        Assert.Equal(2, game.Orbs().Length);
     }
 
     [Fact]
@@ -106,7 +104,7 @@ public class GameTests
     {
         FirstOrb(0f, -0.01f);
         game.Play("wait 90");
-        Assert.Empty(Orbs());
+        Assert.Empty(game.Orbs());
         Assert.Equal("29", State().Item1);
         Assert.Equal(0.3f, BlobController.sizeincrease, 3);
     }
