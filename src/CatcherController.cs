@@ -58,6 +58,10 @@ public class CatcherController : MonoBehaviour
             {
                 resultui.GetComponent<Text>().text = "You defeated the Nemesis! Congratulations!";
             }
+            else
+            {
+                resultui.GetComponent<Text>().text = "The Nemesis defeated you!";
+            }
         }
 
         // Width drives the y scale. The 90 degree rotation on the top and bottom sides lays the

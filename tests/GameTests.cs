@@ -144,6 +144,7 @@ public class GameTests
         Assert.Equal(0.5f, width);
         Assert.Equal(("30", 4f, false, true, true), State());
         Assert.Equal(0f, BlobController.sizeincrease);
+        Assert.Equal("The Nemesis defeated you!", game.resultui.GetComponent<Text>().text);
     }
 
     [Fact]
