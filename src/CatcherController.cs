@@ -101,18 +101,18 @@ public class CatcherController : MonoBehaviour
             // This is the distance from the camera to the z = 0 plane, so the mouse point lands on
             // the play plane.
             mousePos.z = -Camera.main.transform.position.z;
-            Vector3 screenPos = Camera.main.ScreenToWorldPoint(mousePos);
+            Vector3 worldPos = Camera.main.ScreenToWorldPoint(mousePos);
             Vector3 position = transform.position;
-            position.x = screenPos.x;
+            position.x = worldPos.x;
             transform.position = position;
         }
         if (loc == 2 || loc == 4)
         {
             Vector3 mousePos = Input.mousePosition;
             mousePos.z = -Camera.main.transform.position.z;
-            Vector3 screenPos = Camera.main.ScreenToWorldPoint(mousePos);
+            Vector3 worldPos = Camera.main.ScreenToWorldPoint(mousePos);
             Vector3 position = transform.position;
-            position.y = screenPos.y;
+            position.y = worldPos.y;
             transform.position = position;
         }
     }
