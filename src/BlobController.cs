@@ -26,9 +26,8 @@ public class BlobController : MonoBehaviour
         if (pulseup)
         {
             transform.localScale += new Vector3(0.15f, 0.15f, 0.15f);
-            Vector3 current = transform.localScale;
             // The peak grows with sizeincrease. After ten catches it is 3 + 10 × 0.3 = 6.
-            if(current.x > (3f + sizeincrease))
+            if(transform.localScale.x > (3f + sizeincrease))
             {
                 pulseup = false;
             }

@@ -18,8 +18,7 @@ public class CatcherController : MonoBehaviour
     void Start()
     {
         loc = 1;
-        GameObject textGameObject = GameObject.Find("Score");
-        scoreGT = textGameObject.GetComponent<Text>();
+        scoreGT = GameObject.Find("Score").GetComponent<Text>();
         // The score text holds the number of orbs still to catch and is read back with int.Parse
         // every frame, so it must always be an integer string.
         scoreGT.text = "30";

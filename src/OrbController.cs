@@ -24,16 +24,14 @@ public class OrbController : MonoBehaviour
         
         if (pulseup){
             transform.localScale += new Vector3(0.04f, 0.04f, 0.04f);
-            Vector3 current = transform.localScale;
-            if (current.x > 1.5f){
+            if (transform.localScale.x > 1.5f){
                 pulseup = false;
             }
         }
         else
         {
             transform.localScale -= new Vector3(0.04f, 0.04f, 0.04f);
-            Vector3 current = transform.localScale;
-            if(current.x <= 1f){
+            if(transform.localScale.x <= 1f){
                 pulseup = true;
             }
         }
